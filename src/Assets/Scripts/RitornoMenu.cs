@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class RitornoMenu : MonoBehaviour
+{
+    public void RitornoAlMenu(string AvvioMenu)
+    {
+        SceneManager.LoadScene(AvvioMenu);
+    }
+}
