@@ -11,8 +11,9 @@ SceneManager.LoadScene("Menu");
 Stampa();
 for (string riga; (riga = Console.ReadLine()) != null;)
 {
-    var menu = GameObject.Find("Pulsanti")?.GetComponent<AvviaGioco>();
-    var gameOver = GameObject.Find("Pulsanti")?.GetComponent<RitornoMenu>();
+    var pulsanti = GameObject.Find("Pulsanti");
+    var menu = pulsanti?.GetComponent<AvviaGioco>();
+    var gameOver = pulsanti?.GetComponent<RitornoMenu>();
     var parole = riga.Split(' ', StringSplitOptions.RemoveEmptyEntries);
     var frame = 1;
     KeyCode[] tasti = [];

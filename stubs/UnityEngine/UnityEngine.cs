@@ -240,7 +240,7 @@ public static class Application
     public static void RunFrame()
     {
         var scene = GameObject.all.ToList();
-        foreach (var g in scene.Where(g => !g.started).ToList())
+        foreach (var g in scene.Where(g => !g.started))
         {
             g.started = true;
             g.SendMessage("Start");
