@@ -149,11 +149,11 @@ public static class Physics2D
             var v = body.velocity;
             v.y -= 9.81f * body.gravityScale * Time.deltaTime;
             body.transform.position += new Vector3(v.x * Time.deltaTime, v.y * Time.deltaTime, 0);
-            var box = body.GetComponent<BoxCollider2D>();
-            var solid = boxes.FirstOrDefault(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null && b.box.Overlaps(box.box));
-            if (solid != null && v.y <= 0)
+            var box = body.GetComponent<BoxCollider2D>().box;
+            var solid = boxes.FirstOrDefault(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null && b.box.Overlaps(box))?.box;
+            if (solid is Rect top && v.y <= 0)
             {
-                body.transform.position += new Vector3(0, solid.box.y + solid.box.height - box.box.y, 0);
+                body.transform.position += new Vector3(0, top.y + top.height - box.y, 0);
                 v.y = 0;
             }
             body.velocity = v;
