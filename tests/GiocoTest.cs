@@ -68,7 +68,7 @@ public class GiocoTest
     {
         Frame(1, KeyCode.Space);
         Assert.Equal("Salto", suono);
-        Frame(1, KeyCode.Space);
+        Frame(2, KeyCode.Space);
         Assert.InRange(corpo.velocity.y, 3.5f, 3.7f);
         Frame(60);
         Assert.Equal((0f, 0.165f), (corpo.velocity.y, MathF.Round(harry.transform.position.y, 3)));

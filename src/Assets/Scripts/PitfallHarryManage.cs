@@ -63,6 +63,16 @@ public class PitfallHarryManage : MonoBehaviour
             _Animator.SetFloat("Velocita_Orizontale", 0.0f);
         }
 
+        if ((Rotazione && _RigidBody.velocity.x < 0) || (!Rotazione && _RigidBody.velocity.x > 0))
+        {
+            _Trasform.localScale = new Vector2(_Trasform.localScale.x * -1, _Trasform.localScale.y);
+            Rotazione = !Rotazione;
+        }
+        viewCameraPH();
+    }
+
+    void Update()
+    {
         if ((Input.GetKeyDown(KeyCode.Space)) && (_RigidBody.velocity.y == 0))
         {
             _RigidBody.velocity = new Vector2(0,4f );
@@ -74,13 +84,6 @@ public class PitfallHarryManage : MonoBehaviour
         {
             SceneManager.LoadScene("Menu");
         }
-
-        if ((Rotazione && _RigidBody.velocity.x < 0) || (!Rotazione && _RigidBody.velocity.x > 0))
-        {
-            _Trasform.localScale = new Vector2(_Trasform.localScale.x * -1, _Trasform.localScale.y);
-            Rotazione = !Rotazione;
-        }
-        viewCameraPH();
     }
 
     void viewCameraPH()
