@@ -1,4 +1,4 @@
-// One short test for each job of shared/GAME.md, through the scenes that example/ builds, then the rules they rest on.
+// One short test for each thing the game does, through the scenes that example/ builds, then the rules they rest on.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
